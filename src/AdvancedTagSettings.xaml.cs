@@ -2,12 +2,9 @@ using System;
 using System.IO.IsolatedStorage;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Input;
-using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
-using GeoTag.Resources;
 using System.Windows.Navigation;
 using Microsoft.Phone.Tasks;
 

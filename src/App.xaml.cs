@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
-using GeoTag.Resources;
 using Microsoft.Phone.Marketplace;
 
 namespace GeoTag

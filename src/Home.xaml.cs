@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using Microsoft.Phone.Tasks;
@@ -121,7 +119,7 @@ namespace GeoTag
 
             IsolatedStorageSettings.ApplicationSettings.TryGetValue<bool>("AutorisationSetting", out autorisation);
 
-            if (autorisation == false && autorisationAsked == true)
+            if (autorisation == false && autorisationAsked == false)
             {
 
                 if (MessageBox.Show(GeoTagRes.geoLocAuthorisationMsg, GeoTagRes.geoLocAuthorisationMsgTitle, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
@@ -136,6 +134,7 @@ namespace GeoTag
                     // Pas d'accés au service de localisation
                     IsolatedStorageSettings.ApplicationSettings["AutorisationSetting"] = false;
                 }
+                IsolatedStorageSettings.ApplicationSettings["AutorisationAskedSetting"] = true;
             }
 
             IsolatedStorageSettings.ApplicationSettings.TryGetValue<bool>("AutorisationSetting", out autorisation);

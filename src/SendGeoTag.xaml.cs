@@ -9,7 +9,6 @@ using System.Windows.Input;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Tasks;
 using Microsoft.Phone.Shell;
-using GeoTag.Resources;
 
 
 namespace GeoTag
