@@ -54,7 +54,7 @@ namespace GeoTag
         {
             switch (e.Status)
             {
-                case GeoPositionStatus.Ready:
+                case GeoPositionStatus.Disabled:
                     if (watcher.Permission == GeoPositionPermission.Denied)
                     {
                         // Cas d'un utilisateur qui n'a pas activé le service de localisation
@@ -66,15 +66,15 @@ namespace GeoTag
                     }
                     break;
 
+                case GeoPositionStatus.Initializing:
+                    OK = false;
+                    break;
+
                 case GeoPositionStatus.NoData:
                     OK = false;
                     break;
 
-                case GeoPositionStatus.Disabled:
-                    OK = false;
-                    break;
-
-                case GeoPositionStatus.Initializing:
+                case GeoPositionStatus.Ready:
                     OK = true;
                     break;
             }

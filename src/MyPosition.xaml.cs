@@ -55,7 +55,7 @@ namespace GeoTag
         {
             switch (e.Status)
             {
-                case GeoPositionStatus.Ready:
+                case GeoPositionStatus.Disabled:
                     if (watcher.Permission == GeoPositionPermission.Denied)
                     {
                         // Cas d'un utilisateur qui n'a pas activé le service de localisation
@@ -75,21 +75,21 @@ namespace GeoTag
                     }
                     break;
 
-                case GeoPositionStatus.NoData:
+                case GeoPositionStatus.Initializing:
                     IsolatedStorageSettings.ApplicationSettings["StatutSetting"] = GeoTagRes.notOK;
                     this.tbStatutValue.Text = GeoTagRes.notOK;
                     this.tbStatutValue2.Text = GeoTagRes.geolocInitializingStatus;
                     this.mapPosition.ZoomLevel = 1;
                     break;
 
-                case GeoPositionStatus.Disabled:
+                case GeoPositionStatus.NoData:
                     IsolatedStorageSettings.ApplicationSettings["StatutSetting"] = GeoTagRes.notOK;
                     this.tbStatutValue.Text = GeoTagRes.notOK;
                     this.tbStatutValue2.Text = GeoTagRes.geolocNotAvailableStatus;
                     this.mapPosition.ZoomLevel = 1;
                     break;
 
-                case GeoPositionStatus.Initializing:
+                case GeoPositionStatus.Ready:
                     IsolatedStorageSettings.ApplicationSettings["StatutSetting"] = GeoTagRes.OK;
                     this.tbStatutValue.Text = GeoTagRes.OK;
                     this.tbStatutValue2.Text = "";
