@@ -39,13 +39,11 @@ namespace GeoTag
 
             // Restore settings
             bool contact1Selected = false;
-            // TryGetValue leaves contact1Selected false when the key has never been stored, so on
-            // first run nothing is written here.
+            // TryGetValue leaves contact1Selected false when the key has never been stored.
             IsolatedStorageSettings.ApplicationSettings.TryGetValue("Contact1SelectedSetting", out contact1Selected);
-            // When the slot is marked selected, this writes the "add contact" text into the
-            // content setting instead of restoring the stored contact; the stored number setting
-            // is not touched.
-            if (contact1Selected)
+            // A slot that is not selected gets the "add contact" text in its content setting; a
+            // selected slot keeps its stored contact.
+            if (!contact1Selected)
             {
                 IsolatedStorageSettings.ApplicationSettings["Contact1ContentSetting"] = GeoTagRes.addContact;
                 
@@ -53,21 +51,21 @@ namespace GeoTag
 
             bool contact2Selected = false;
             IsolatedStorageSettings.ApplicationSettings.TryGetValue("Contact2SelectedSetting", out contact2Selected);
-            if (contact2Selected)
+            if (!contact2Selected)
             {
                 IsolatedStorageSettings.ApplicationSettings["Contact2ContentSetting"] = GeoTagRes.addContact;
             }
 
             bool contact3Selected = false;
             IsolatedStorageSettings.ApplicationSettings.TryGetValue("Contact3SelectedSetting", out contact3Selected);
-            if (contact3Selected)
+            if (!contact3Selected)
             {
                 IsolatedStorageSettings.ApplicationSettings["Contact3ContentSetting"] = GeoTagRes.addContact;
             }
 
             bool contact4Selected = false;
             IsolatedStorageSettings.ApplicationSettings.TryGetValue("Contact4SelectedSetting", out contact4Selected);
-            if (contact4Selected)
+            if (!contact4Selected)
             {
                 IsolatedStorageSettings.ApplicationSettings["Contact4ContentSetting"] = GeoTagRes.addContact;
             }
