@@ -40,7 +40,7 @@ namespace Microsoft.Phone.Tasks
         public string Message { get; set; }
         public Uri LinkUri { get; set; }
 
-        public void Show() => PhoneHost.Out.WriteLine("[share] title: " + Title + "\nmessage:\n" + Message + "\nlink: " + LinkUri);
+        public void Show() => PhoneHost.Out.WriteLine("[share] title: " + Title + "\nmessage:\n" + Message + "\nlink: " + LinkUri.AbsoluteUri);
     }
 
     public class MarketplaceDetailTask

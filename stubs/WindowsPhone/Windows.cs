@@ -27,8 +27,9 @@ namespace System.Windows
 
         protected void Set(object value, [CallerMemberName] string name = null)
         {
+            var changed = !Equals(Get<object>(name), value);
             values[name] = value;
-            if (WriteBacks.TryGetValue(name, out var writeBack))
+            if (changed && WriteBacks.TryGetValue(name, out var writeBack))
                 writeBack(value);
         }
     }
