@@ -25,13 +25,11 @@ namespace System.Device.Location
 
     public class GeoPosition<T>
     {
-        public GeoPosition(DateTimeOffset timestamp, T location)
+        public GeoPosition(T location)
         {
-            Timestamp = timestamp;
             Location = location;
         }
 
-        public DateTimeOffset Timestamp { get; }
         public T Location { get; }
     }
 
@@ -96,7 +94,7 @@ namespace System.Device.Location
                     watcher.StatusChanged?.Invoke(watcher, new GeoPositionStatusChangedEventArgs(status));
                 }
                 if (location != null)
-                    watcher.PositionChanged?.Invoke(watcher, new GeoPositionChangedEventArgs<GeoCoordinate>(new GeoPosition<GeoCoordinate>(DateTimeOffset.Now, location)));
+                    watcher.PositionChanged?.Invoke(watcher, new GeoPositionChangedEventArgs<GeoCoordinate>(new GeoPosition<GeoCoordinate>(location)));
             }
         }
     }

@@ -56,7 +56,7 @@ namespace Microsoft.Phone.Controls
             var page = PhoneHost.CreatePage(uri);
             if (page == null)
             {
-                var failed = new NavigationFailedEventArgs(uri, new InvalidOperationException("No XAML file at " + uri));
+                var failed = new NavigationFailedEventArgs(new InvalidOperationException("No XAML file at " + uri));
                 NavigationFailed?.Invoke(this, failed);
                 if (!failed.Handled)
                     throw failed.Exception;
@@ -76,10 +76,10 @@ namespace Microsoft.Phone.Controls
 
         void Show(Uri uri, PhoneApplicationPage page)
         {
-            Page?.OnNavigatedFrom(new NavigationEventArgs(uri, page));
+            Page?.OnNavigatedFrom(new NavigationEventArgs(uri));
             Page = page;
             page.NavigationService = service;
-            var args = new NavigationEventArgs(uri, page);
+            var args = new NavigationEventArgs(uri);
             Navigated?.Invoke(this, args);
             page.OnNavigatedTo(args);
         }

@@ -104,7 +104,7 @@ namespace PhoneEmulator
         /// <summary>The app goes to the background while a phone app of its own is open, and comes back.</summary>
         internal static void InBackground(Action away)
         {
-            Frame.Page.OnNavigatedFrom(new System.Windows.Navigation.NavigationEventArgs(null, Frame.Page));
+            Frame.Page.OnNavigatedFrom(new System.Windows.Navigation.NavigationEventArgs(null));
             PhoneApplicationService.Current.OnDeactivated();
             IsolatedStorageSettings.ApplicationSettings.Save();
             away();

@@ -5,7 +5,7 @@ using PhoneEmulator;
 
 namespace Microsoft.Phone.Tasks
 {
-    public enum TaskResult { None, OK, Cancel }
+    public enum TaskResult { OK, Cancel }
 
     public class TaskEventArgs : EventArgs
     {
@@ -76,7 +76,7 @@ namespace Microsoft.Phone.Tasks
                     }
                 });
                 Completed?.Invoke(this, result);
-                PhoneHost.Frame.Page.OnNavigatedTo(new System.Windows.Navigation.NavigationEventArgs(null, PhoneHost.Frame.Page));
+                PhoneHost.Frame.Page.OnNavigatedTo(new System.Windows.Navigation.NavigationEventArgs(null));
             };
         }
     }

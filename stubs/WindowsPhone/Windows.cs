@@ -11,7 +11,7 @@ namespace System.Windows
 
     public enum MessageBoxButton { OK, OKCancel }
 
-    public enum MessageBoxResult { None, OK, Cancel }
+    public enum MessageBoxResult { OK, Cancel }
 
     public class RoutedEventArgs : EventArgs { }
 
@@ -131,25 +131,21 @@ namespace System.Windows.Navigation
 {
     public class NavigationEventArgs : EventArgs
     {
-        public NavigationEventArgs(Uri uri, object content)
+        public NavigationEventArgs(Uri uri)
         {
             Uri = uri;
-            Content = content;
         }
 
         public Uri Uri { get; }
-        public object Content { get; }
     }
 
     public class NavigationFailedEventArgs : EventArgs
     {
-        public NavigationFailedEventArgs(Uri uri, Exception exception)
+        public NavigationFailedEventArgs(Exception exception)
         {
-            Uri = uri;
             Exception = exception;
         }
 
-        public Uri Uri { get; }
         public Exception Exception { get; }
         public bool Handled { get; set; }
     }
@@ -170,8 +166,6 @@ namespace System.Windows.Navigation
             frame.Navigate(source);
             return true;
         }
-
-        public void GoBack() => frame.GoBack();
 
         public void RemoveBackEntry() => frame.BackStack.RemoveAt(frame.BackStack.Count - 1);
     }
