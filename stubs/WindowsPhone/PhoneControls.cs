@@ -53,7 +53,7 @@ namespace Microsoft.Phone.Controls
 
         internal void Navigate(Uri uri) => Pending = () =>
         {
-            var page = PhoneHost.CreatePage(uri);
+            var page = (PhoneApplicationPage)PhoneHost.Create(uri.OriginalString);
             if (page == null)
             {
                 var failed = new NavigationFailedEventArgs(new InvalidOperationException("No XAML file at " + uri));

@@ -19,7 +19,6 @@ namespace PhoneEmulator
 {
     public static class PhoneHost
     {
-        static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
         static TextReader input;
         static Assembly app;
         internal static TextWriter Out;
@@ -69,7 +68,7 @@ namespace PhoneEmulator
         {
             Manifest = XDocument.Load(app.GetManifestResourceStream("WMAppManifest.xml")).Descendants("App").Single();
             var startPage = Manifest.Descendants("DefaultTask").Single().Attribute("NavigationPage").Value;
-            Activator.CreateInstance(app.GetType(Xaml(app, "App.xaml").Root.Attribute(X + "Class").Value));
+            Create("App.xaml");
             PhoneApplicationService.Current.OnLaunching();
             Frame.Navigate(new Uri("/" + startPage, UriKind.Relative));
             return true;
@@ -82,10 +81,11 @@ namespace PhoneEmulator
             return resource == null ? null : XDocument.Load(assembly.GetManifestResourceStream(resource));
         }
 
-        internal static PhoneApplicationPage CreatePage(Uri uri)
+        /// <summary>Creates the class that the embedded XAML of that name declares (x:Class); null if there is no such XAML.</summary>
+        internal static object Create(string xamlName)
         {
-            var xaml = Xaml(app, uri.OriginalString);
-            return xaml == null ? null : (PhoneApplicationPage)Activator.CreateInstance(app.GetType(xaml.Root.Attribute(X + "Class").Value));
+            var xaml = Xaml(app, xamlName);
+            return xaml == null ? null : Activator.CreateInstance(app.GetType(xaml.Root.Attribute(XamlLoader.X + "Class").Value));
         }
 
         /// <summary>Reads the person's answer: the first line that starts with one of the words; the last word at the end of input.</summary>

@@ -16,7 +16,7 @@ namespace PhoneEmulator
 {
     static class XamlLoader
     {
-        static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
+        internal static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
         const BindingFlags AnyInstance = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
         public static void Load(object component, XDocument xaml) => Fill(component, xaml.Root, component);
