@@ -145,12 +145,23 @@ namespace GeoTag
                 watcher = new GeoCoordinateWatcher(GeoPositionAccuracy.High);
                 watcher.MovementThreshold = 10;
 
-                new Thread(startLocServInBackground).Start();
-
                 watcher.PositionChanged += new EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>>(watcher_PositionChanged);
                 watcher.StatusChanged += new EventHandler<GeoPositionStatusChangedEventArgs>(watcher_StatusChanged);
+
+                new Thread(startLocServInBackground).Start();
             }
 
+        }
+
+        protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)
+        {
+            base.OnNavigatedFrom(e);
+
+            // Le service de localisation est arrêté en quittant la page, OnNavigatedTo le relance
+            if (watcher != null)
+            {
+                watcher.Dispose();
+            }
         }
 
         protected override void OnBackKeyPress(System.ComponentModel.CancelEventArgs e)
@@ -190,10 +201,10 @@ namespace GeoTag
                     // * Récupération des informations stockées dans IsolatedStorage
                     // **********************
                     string latitude = "";
-                    IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("LatitudeSetting", out latitude);
+                    if (!IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("LatitudeSetting", out latitude)) latitude = "";
 
                     string longitude = "";
-                    IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("LongitudeSetting", out longitude);
+                    if (!IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("LongitudeSetting", out longitude)) longitude = "";
 
                     string message = "";
                     IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("MessageSetting", out message);
@@ -304,10 +315,10 @@ namespace GeoTag
                     // * Récupération des informations stockées dans IsolatedStorage
                     // **********************
                     string latitude = "";
-                    IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("LatitudeSetting", out latitude);
+                    if (!IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("LatitudeSetting", out latitude)) latitude = "";
 
                     string longitude = "";
-                    IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("LongitudeSetting", out longitude);
+                    if (!IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("LongitudeSetting", out longitude)) longitude = "";
 
                     string message = "";
                     IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("MessageSetting", out message);
@@ -320,7 +331,6 @@ namespace GeoTag
                     sendMessageTask.Body = message + "\nhttp://bing.com/maps/?where1=" + latitude.Replace(",", "%2C") + "%20" + longitude.Replace(",", "%2C");
                     if (isSignatureAdded == true)
                     {
-                        MessageBox.Show("Signature!!!");
                         sendMessageTask.Body = sendMessageTask.Body + "\n" + GeoTagRes.signature;
                     }
                     sendMessageTask.Show();
@@ -356,10 +366,10 @@ namespace GeoTag
                     // * Récupération des informations stockées dans IsolatedStorage
                     // **********************
                     string latitude = "";
-                    IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("LatitudeSetting", out latitude);
+                    if (!IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("LatitudeSetting", out latitude)) latitude = "";
 
                     string longitude = "";
-                    IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("LongitudeSetting", out longitude);
+                    if (!IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("LongitudeSetting", out longitude)) longitude = "";
 
                     string message = "";
                     IsolatedStorageSettings.ApplicationSettings.TryGetValue<string>("MessageSetting", out message);

@@ -148,11 +148,11 @@ namespace GeoTag
                 watcher = new GeoCoordinateWatcher(GeoPositionAccuracy.High);
                 watcher.MovementThreshold = 10;
 
-                new Thread(startLocServInBackground).Start();
-
                 // Gestion des fonctions handler
                 watcher.StatusChanged += new EventHandler<GeoPositionStatusChangedEventArgs>(watcher_StatusChanged);
                 watcher.PositionChanged += new EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>>(watcher_PositionChanged);
+
+                new Thread(startLocServInBackground).Start();
             }
             else
             {
@@ -161,6 +161,17 @@ namespace GeoTag
                     this.tbStatutValue.Text = GeoTagRes.notOK;
                     this.tbStatutValue2.Text = GeoTagRes.geolocNotActivatedStatus;
               
+            }
+        }
+
+        protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)
+        {
+            base.OnNavigatedFrom(e);
+
+            // Le service de localisation est arrêté en quittant la page, OnNavigatedTo le relance
+            if (watcher != null)
+            {
+                watcher.Dispose();
             }
         }
     }

@@ -124,9 +124,9 @@ namespace GeoTag
 
         public void sendMessage(object sender, EventArgs e)
         {
-            // OK can be true while latitude is still null if StatusChanged reported Ready before
-            // any PositionChanged arrived.
-            if (OK)
+            // OK alone can be true while latitude is still null if StatusChanged reported Ready
+            // before any PositionChanged arrived, so a position is needed too.
+            if (OK && latitude != null)
             {
                 // Consent is read again at send time, so a consent withdrawn after the page opened
                 // still blocks sending.
@@ -219,18 +219,29 @@ namespace GeoTag
                 // often the coordinate strings are rewritten.
                 watcher.MovementThreshold = 10;
 
+                // The handlers are attached before the start thread is launched, so no status
+                // change is missed.
+                watcher.StatusChanged += new EventHandler<GeoPositionStatusChangedEventArgs>(watcher_StatusChanged);
+                watcher.PositionChanged += new EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>>(watcher_PositionChanged);
+
                 System.Threading.ThreadStart Stscan = new System.Threading.ThreadStart(startLocServInBackground);
                 System.Threading.Thread Tscan = new System.Threading.Thread(Stscan);
                 Tscan.Start();
-
-                // The handlers are attached after the start thread has been launched, so a status
-                // change raised before this line can be missed.
-                watcher.StatusChanged += new EventHandler<GeoPositionStatusChangedEventArgs>(watcher_StatusChanged);
-                watcher.PositionChanged += new EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>>(watcher_PositionChanged);
             }
             else
             {
                 IsolatedStorageSettings.ApplicationSettings["StatutSetting"] = GeoTagRes.notOK;
+            }
+        }
+
+        protected override void OnNavigatedFrom(NavigationEventArgs e)
+        {
+            base.OnNavigatedFrom(e);
+
+            // The watcher is released when the page is left; OnNavigatedTo starts a new one.
+            if (watcher != null)
+            {
+                watcher.Dispose();
             }
         }
     }

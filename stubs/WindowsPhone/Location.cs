@@ -53,7 +53,7 @@ namespace System.Device.Location
         public GeoPositionStatus Status { get; }
     }
 
-    public class GeoCoordinateWatcher
+    public class GeoCoordinateWatcher : IDisposable
     {
         internal static readonly List<GeoCoordinateWatcher> Watchers = new List<GeoCoordinateWatcher>();
         internal static GeoPositionPermission PhonePermission = GeoPositionPermission.Granted;
@@ -74,6 +74,12 @@ namespace System.Device.Location
         {
             started.Set();
             return true;
+        }
+
+        /// <summary>Stops the watcher: it hears of no more fixes.</summary>
+        public void Dispose()
+        {
+            Watchers.Remove(this);
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.Device.Location;
 using Xunit;
 
 namespace GeoTag.Tests
@@ -20,6 +21,7 @@ namespace GeoTag.Tests
             Assert.StartsWith("/Home.xaml", screens[4]);
             Assert.Equal("48.90000", Phone.Settings["LatitudeSetting"]);
             Assert.Equal("2.30000", Phone.Settings["LongitudeSetting"]);
+            Assert.Single(GeoCoordinateWatcher.Watchers);
         }
 
         [Fact]

@@ -6,6 +6,7 @@ namespace GeoTag.Tests
     {
         const string Fix = "gps 48.85837 2.29448\n";
         const string Link = "http://bing.com/maps/?where1=48.85837%202.29448";
+        const string NoPositionLink = "http://bing.com/maps/?where1=%20";
         static readonly string LatLong = GeoTagRes.latitude + "48.85837\n" + GeoTagRes.longitude + "2.29448";
 
         /// <summary>Consent given, favourites 1 and 3 set and the message "Je suis ici" stored on the Advanced options page.</summary>
@@ -27,8 +28,11 @@ namespace GeoTag.Tests
         public void AdvancedSendRules()
         {
             Favourites("check rbLatLong\ncheck rbBing\n");
-            Phone.Start(Fix + "back\n", fullVersion: true);
             var impossible = "[message] " + GeoTagRes.geoLocImpossibleMsgTitle + ": " + GeoTagRes.geoLocImpossibleMsg + "\n";
+            var noPosition = Phone.Start("tap btAdvSend\nok\n", fullVersion: true);
+            Assert.Equal(impossible + "[sms] to: 0601020304;0611223344;\nbody:\nJe suis ici\n " + NoPositionLink + "\n[exit]\n", noPosition);
+
+            Phone.Start(Fix + "back\n", fullVersion: true);
             var noFix = Phone.Start("tap btAdvSend\ncancel\ntap btAdvSend\nok\n", fullVersion: true);
             Assert.Equal(impossible + impossible + "[sms] to: 0601020304;0611223344;\nbody:\nJe suis ici\n " + Link + "\n[exit]\n", noFix);
 
@@ -45,6 +49,8 @@ namespace GeoTag.Tests
         public void MailSendsTheMessageLinkAndSignature()
         {
             Favourites("uncheck cbSignature\ncheck cbSignature\n");
+            var noPosition = Phone.Start("tap btMail\nok\n", fullVersion: true);
+            Assert.Contains("[mail] subject: " + GeoTagRes.mailSubject + "\nbody:\nJe suis ici\n" + NoPositionLink + "\n", noPosition);
             var shown = Phone.Start(Fix + "tap btMail\n", fullVersion: true);
             Assert.Contains("[mail] subject: " + GeoTagRes.mailSubject + "\nbody:\nJe suis ici\n" + Link + "\n" + GeoTagRes.signature + "\n", shown);
         }
@@ -53,6 +59,7 @@ namespace GeoTag.Tests
         public void SocialSharesTheMessageAndLink()
         {
             Favourites("uncheck cbSignature\ncheck cbSignature\n");
+            Assert.Contains("\nlink: " + NoPositionLink + "\n", Phone.Start("tap btSocial\nok\n", fullVersion: true));
             var shown = Phone.Start(Fix + "tap btSocial\n", fullVersion: true);
             Assert.Contains("[share] title: " + GeoTagRes.socialTitle + "\nmessage:\nJe suis ici\n" + GeoTagRes.signature + "\nlink: " + Link + "\n", shown);
         }
