@@ -224,9 +224,7 @@ namespace GeoTag
                 watcher.StatusChanged += new EventHandler<GeoPositionStatusChangedEventArgs>(watcher_StatusChanged);
                 watcher.PositionChanged += new EventHandler<GeoPositionChangedEventArgs<GeoCoordinate>>(watcher_PositionChanged);
 
-                System.Threading.ThreadStart Stscan = new System.Threading.ThreadStart(startLocServInBackground);
-                System.Threading.Thread Tscan = new System.Threading.Thread(Stscan);
-                Tscan.Start();
+                new Thread(startLocServInBackground).Start();
             }
             else
             {
